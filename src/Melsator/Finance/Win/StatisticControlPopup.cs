@@ -180,7 +180,7 @@ namespace Melsator.Finance.Win
                 if (AutoWidth)
                 {
                     // ColumnWidth must hold at least two entries or this throws; only column 0 is
-                    // measured again.
+                    // measured again, and only it is drawn, so only it counts in W.
                     ColumnWidth[0] = int.MinValue;
                     ColumnWidth[1] = int.MinValue;
                     for (int j = 0; j < 1; j++)
@@ -191,7 +191,7 @@ namespace Melsator.Finance.Win
                             ColumnWidth[j] = Math.Max(ColumnWidth[j], (int)size.Width);
                         }
                     }
-                    int W = ColumnWidth[0] + ColumnWidth[1] + (this.ColumnSpace) * 5;
+                    int W = ColumnWidth[0] + (this.ColumnSpace) * 5;
                     // Width only grows, and only while EnableMove is set, so it never shrinks for
                     // shorter text.
                     if (W > this.Width && EnableMove)
