@@ -2,10 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using TaltaRix.Chart.Interface;
 
 namespace TaltaRix.Chart
 {
-    public class ShouYeMotion : UserControl
+    public class ShouYeMotion : UserControl, IMouseable
     {
         Brush bScrollBlack, bScrollWhite;
         /// <summary>
@@ -76,6 +77,14 @@ namespace TaltaRix.Chart
             this.Invalidate(new Rectangle(Width - 7, 0, 7, Height));
         }
 
+        /// <summary>
+        /// Wheel events that the charts pass up scroll the panel as if the wheel were over it.
+        /// </summary>
+        public void doMouseWheel(MouseEventArgs e)
+        {
+            this.OnMouseWheel(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -99,6 +108,7 @@ namespace TaltaRix.Chart
             this.chart_qx_5p.BackColor = Color.Gray;
             this.chart_qx_5p.Location = new Point(658, 282);
             this.chart_qx_5p.MarketData = null;
+            this.chart_qx_5p.MouseParent = this;
             this.chart_qx_5p.Name = "chart_qx_5p";
             this.chart_qx_5p.Size = new Size(600, 255);
             this.chart_qx_5p.TabIndex = 0;
@@ -108,6 +118,7 @@ namespace TaltaRix.Chart
             this.chart_qx_pan.BackColor = Color.Gray;
             this.chart_qx_pan.Location = new Point(658, 3);
             this.chart_qx_pan.MarketData = null;
+            this.chart_qx_pan.MouseParent = this;
             this.chart_qx_pan.Name = "chart_qx_pan";
             this.chart_qx_pan.Size = new Size(600, 255);
             this.chart_qx_pan.TabIndex = 0;
@@ -117,6 +128,7 @@ namespace TaltaRix.Chart
             this.chart_qx_zuo_lb.BackColor = Color.Gray;
             this.chart_qx_zuo_lb.Location = new Point(3, 562);
             this.chart_qx_zuo_lb.MarketData = null;
+            this.chart_qx_zuo_lb.MouseParent = this;
             this.chart_qx_zuo_lb.Name = "chart_qx_zuo_lb";
             this.chart_qx_zuo_lb.Size = new Size(600, 255);
             this.chart_qx_zuo_lb.TabIndex = 0;
@@ -126,6 +138,7 @@ namespace TaltaRix.Chart
             this.chart_qx_zuo_zd.BackColor = Color.Gray;
             this.chart_qx_zuo_zd.Location = new Point(3, 282);
             this.chart_qx_zuo_zd.MarketData = null;
+            this.chart_qx_zuo_zd.MouseParent = this;
             this.chart_qx_zuo_zd.Name = "chart_qx_zuo_zd";
             this.chart_qx_zuo_zd.Size = new Size(600, 255);
             this.chart_qx_zuo_zd.TabIndex = 0;
@@ -135,6 +148,7 @@ namespace TaltaRix.Chart
             this.chart_qx_zh.BackColor = Color.Gray;
             this.chart_qx_zh.Location = new Point(3, 3);
             this.chart_qx_zh.MarketData = null;
+            this.chart_qx_zh.MouseParent = this;
             this.chart_qx_zh.Name = "chart_qx_zh";
             this.chart_qx_zh.Size = new Size(600, 255);
             this.chart_qx_zh.TabIndex = 0;
