@@ -8,7 +8,7 @@ namespace DB
     /// </summary>
     public static class FileLog
     {
-        public static readonly string LogPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error.log");
+        private static readonly string LogPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "error.log");
 
         public static void Error(string message, Exception exp)
         {
