@@ -82,6 +82,11 @@ namespace FinanceWin.Tests
         [Fact]
         public void TrendLineChartShowsTheGuideAndValueBoxOnlyWhileTheMouseIsOver()
         {
+            using (var empty = new ShouYeChart())
+            {
+                // A chart whose dates are not set yet ignores the mouse.
+                Raise(empty, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 100, 100, 0));
+            }
             using (var chart = TrendChart())
             {
                 chart.WithFloat = true;

@@ -125,8 +125,8 @@ namespace TaltaRix.Chart
         protected override void OnMouseMove(MouseEventArgs e)
         {
             // Only the line chart tracks the mouse, so the bar chart never shows the guide line or
-            // the value box.
-            if (ChartType == 1)
+            // the value box. Nor does a chart whose dates are not set yet.
+            if (ChartType == 1 && Times != null)
             {
                 int x = e.X, y = e.Y;
                 mouseX = x;
