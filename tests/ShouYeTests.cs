@@ -107,6 +107,15 @@ namespace FinanceWin.Tests
                     Assert.True(b.R < 100 && b.R == b.G && b.G == b.B, "box " + b);
                 }
 
+                // Past the last date's half slot the guide stays on the last date, whose red
+                // value (160, at y 70) gets its translucent halo.
+                Raise(chart, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 595, 120, 0));
+                using (var edge = Render(chart))
+                {
+                    Color h = edge.GetPixel(X(4) + 6, 70);
+                    Assert.True(h.R > 150 && h.G < 100 && h.B < 100, "halo " + h);
+                }
+
                 Raise(chart, "OnMouseLeave", EventArgs.Empty);
                 using (var after = Render(chart))
                 {

@@ -143,6 +143,13 @@ namespace TaltaRix.Chart
                     dateX = (int)(xStart + dateIndex * xPerLen);
                 }
 
+                // Past the last date the guide stays on it.
+                if (dateIndex > Times.Count - 1)
+                {
+                    dateIndex = Times.Count - 1;
+                    dateX = (int)(xStart + dateIndex * xPerLen);
+                }
+
                 // The value box sits left of the guide line. If it would cross the axis start, it
                 // flips to the right side.
                 floatX = dateX - floatWidth - 10;
