@@ -179,14 +179,20 @@ namespace Melsator.Finance.Win
                     {
                         dp2 = (CommonDataProvider)this.HistoryDataManager2[Symbol2];
                         this.chart.SetDataProviderNoBind2(dp2);
-                        this.chart.DataProvider2.DataCycle = currentDataCycle;
+                        if (dp2 != null)
+                        {
+                            this.chart.DataProvider2.DataCycle = currentDataCycle;
+                        }
                     }
 
                     if (this.HistoryDataManager3 != null)
                     {
                         dp3 = (CommonDataProvider)this.HistoryDataManager3[Symbol3];
                         this.chart.SetDataProviderNoBind3(dp3);
-                        this.chart.DataProvider3.DataCycle = currentDataCycle;
+                        if (dp3 != null)
+                        {
+                            this.chart.DataProvider3.DataCycle = currentDataCycle;
+                        }
                     }
                 }
                 else  //如果根本没有数据，那么EndTime是DateTime.Now的话，
