@@ -444,7 +444,7 @@ namespace Melsator.Finance.Win
                     {
                         using (System.IO.StreamWriter sw = new System.IO.StreamWriter(s, System.Text.Encoding.UTF8))
                         {
-                            sw.Write(this.CurrentPlotInfo.Code.ToString() + "_" + ((int)this.CurrentPlotInfo.Period).ToString() + "__PlotLine.json,");
+                            sw.Write(System.IO.Path.GetFileName(this.PlotInfoListSavePath) + ",");
                         }
                     }
                 }
