@@ -160,6 +160,10 @@ namespace Melsator.Finance.Win
 
                 isQuickBind = false;
 
+                // The cycle shown until this bind, to tell below whether the period has changed. A
+                // first bind counts as no change.
+                string lastCycle = this.chart.DataProvider != null ? this.chart.DataProvider.DataCycle.ToString() : this.currentDataCycle.ToString();
+
                 // Any failure from the manager lookup counts the same as no data, leaving dp1
                 // null.
                 try
@@ -224,10 +228,10 @@ namespace Melsator.Finance.Win
 
                     if (this.HasData())
                     {
-                        // When the provider's cycle differs from the requested one, the column
-                        // width returns to 5 and the first visible bar returns to 0. The new cycle
-                        // then opens from the start.
-                        if (this.chart.DataProvider.DataCycle.ToString() != this.currentDataCycle.ToString())
+                        // When the cycle shown before this bind differs from the requested one,
+                        // the column width returns to 5 and the first visible bar returns to 0.
+                        // The new cycle then opens from the start.
+                        if (lastCycle != this.currentDataCycle.ToString())
                         {
                             this.ColumnWidth = 5;
                             this.StartBar = 0;
