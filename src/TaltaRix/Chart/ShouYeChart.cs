@@ -302,6 +302,8 @@ namespace TaltaRix.Chart
                         int x2 = Convert.ToInt32(Width - (ChartColors.Count - i) * TuliWdith);
                         g.FillRectangle(brush, new Rectangle(x2, height1 + 8, 20, 5));
                         g.DrawString(TuliTexts[i], font_left, Brushes.White, new Point(x2 + 25, height1));
+                        pen2.Dispose();
+                        brush.Dispose();
                     }
                 }
                 else
@@ -339,6 +341,7 @@ namespace TaltaRix.Chart
                 }
 
                 g.DrawLine(pen, new Point(xOffset, Convert.ToInt32(y1 - yLength)), new Point(xOffset, y1));
+                pen.Dispose();
 
                 if (showFloat)
                 {
@@ -358,9 +361,12 @@ namespace TaltaRix.Chart
                             int y = Convert.ToInt32(y1 - (yv - l) / (w - l) * yLength);
                             int x = dateX;
 
+                            Brush cbrush = new SolidBrush(ChartColors[i]);
                             g.FillEllipse(nbrush, x - 9, y - 9, 19, 19);
-                            g.FillEllipse(new SolidBrush(ChartColors[i]), x - 3, y - 3, 7, 7);
+                            g.FillEllipse(cbrush, x - 3, y - 3, 7, 7);
                             g.DrawEllipse(Pens.White, x - 4, y - 4, 8, 8);
+                            nbrush.Dispose();
+                            cbrush.Dispose();
                         }
                     }
                 }
@@ -374,9 +380,13 @@ namespace TaltaRix.Chart
 
                     // Box height is 30 for the date row plus 25 per series. For example, 3 series
                     // give 105.
-                    g.DrawRectangle(new Pen(Color.FromArgb(63, 65, 66), 1), new Rectangle(floatX, y, floatWidth, ChartColors.Count * 25 + 30));
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(166, 55, 55, 55)),
+                    Pen floatPen = new Pen(Color.FromArgb(63, 65, 66), 1);
+                    Brush floatBrush = new SolidBrush(Color.FromArgb(166, 55, 55, 55));
+                    g.DrawRectangle(floatPen, new Rectangle(floatX, y, floatWidth, ChartColors.Count * 25 + 30));
+                    g.FillRectangle(floatBrush,
                         new Rectangle(floatX + 1, y + 1, floatWidth - 2, ChartColors.Count * 25 + 30 - 2));
+                    floatPen.Dispose();
+                    floatBrush.Dispose();
                     g.DrawString(date, font_left, Brushes.White, new Point(floatX + 10, y + 5));
 
                     for (int i = 0; i < TuliTexts.Count; i++)
@@ -391,12 +401,15 @@ namespace TaltaRix.Chart
                         }
                         else
                             count = data[i * Times.Count + dateIndex].count + "";
-                        g.DrawString(text + ":" + count, font_left, new SolidBrush(ChartColors[i]),
+                        g.DrawString(text + ":" + count, font_left, b,
                             new Point(floatX + 10, y + 30 + i * 25));
+                        b.Dispose();
                     }
                 }
             }
 
+            font_title.Dispose();
+            font_left.Dispose();
             base.OnPaint(e);
         }
 

@@ -91,6 +91,11 @@ namespace TaltaRix.Chart
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                bScrollBlack.Dispose();
+                bScrollWhite.Dispose();
+            }
             base.Dispose(disposing);
         }
 

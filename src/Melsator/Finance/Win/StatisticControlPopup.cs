@@ -106,8 +106,8 @@ namespace Melsator.Finance.Win
             Brush tempBackBrush = skin == "BlackWhite" ? backBrush : backBrush2;
             Brush tempFontBrush = skin == "BlackWhite" ? fontBrush : fontBrush2;
             Pen tempFramPen = skin == "BlackWhite" ? framePen : framePen2;
-            Pen tempFramPen1 = new Pen(new SolidBrush(Color.FromArgb(64, 65, 66)));
-            Pen tempFramPen2 = new Pen(new SolidBrush(Color.FromArgb(244, 244, 244)));
+            Pen tempFramPen1 = new Pen(Color.FromArgb(64, 65, 66));
+            Pen tempFramPen2 = new Pen(Color.FromArgb(244, 244, 244));
             Pen tempFramePen0 = skin == "BlackWhite" ? tempFramPen1 : tempFramPen2;
 
             if (Data == null || Data == "")
@@ -144,9 +144,12 @@ namespace Melsator.Finance.Win
                         }
                         else
                             g.DrawString(sss[i][j], Font, tempFontBrush, RectDraw.X + 10, RectDraw.Y, f);
+                        f.Dispose();
                     }
                 }
             }
+            tempFramPen1.Dispose();
+            tempFramPen2.Dispose();
         }
 
         public void RefreshData(Graphics g, string s, string skin)
