@@ -40,7 +40,7 @@ namespace FinanceWin.Tests
                 string received = null;
                 form.BtnOKCallback = text => received = text;
                 form.Show();
-                form.Controls["textBoxPrice"].Text = "第一行\r\nsecond line";
+                form.Controls["textBoxText"].Text = "第一行\r\nsecond line";
 
                 ((Button)form.Controls["btnOK"]).PerformClick();
 

@@ -6,7 +6,7 @@ namespace Melsator.Finance.Win
 {
     public class PlotTextForm : Form
     {
-        private System.Windows.Forms.TextBox textBoxPrice;
+        private System.Windows.Forms.TextBox textBoxText;
         private System.Windows.Forms.Button btnOK;
         private System.ComponentModel.IContainer components = null;
 
@@ -17,7 +17,7 @@ namespace Melsator.Finance.Win
             this.ShowIcon = false;
         }
 
-        private void Dingweidian_Load(object sender, System.EventArgs e)
+        private void PlotTextForm_Load(object sender, System.EventArgs e)
         {
         
         }
@@ -38,7 +38,7 @@ namespace Melsator.Finance.Win
         {
             try
             {
-                this.BtnOKCallback(this.textBoxPrice.Text);
+                this.BtnOKCallback(this.textBoxText.Text);
             }
             catch (System.Exception exp)
             {
@@ -64,17 +64,17 @@ namespace Melsator.Finance.Win
 
         private void InitializeComponent()
         {
-            this.textBoxPrice = new System.Windows.Forms.TextBox();
+            this.textBoxText = new System.Windows.Forms.TextBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // textBoxPrice
+            // textBoxText
             // 
-            this.textBoxPrice.Location = new System.Drawing.Point(22, 22);
-            this.textBoxPrice.Multiline = true;
-            this.textBoxPrice.Name = "textBoxPrice";
-            this.textBoxPrice.Size = new System.Drawing.Size(226, 68);
-            this.textBoxPrice.TabIndex = 1;
+            this.textBoxText.Location = new System.Drawing.Point(22, 22);
+            this.textBoxText.Multiline = true;
+            this.textBoxText.Name = "textBoxText";
+            this.textBoxText.Size = new System.Drawing.Size(226, 68);
+            this.textBoxText.TabIndex = 1;
             // 
             // btnOK
             // 
@@ -92,13 +92,13 @@ namespace Melsator.Finance.Win
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(276, 138);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.textBoxPrice);
+            this.Controls.Add(this.textBoxText);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "PlotTextForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "输入";
-            this.Load += new System.EventHandler(this.Dingweidian_Load);
+            this.Load += new System.EventHandler(this.PlotTextForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
