@@ -65,7 +65,7 @@ namespace TaltaRix.Chart
         /// <summary>
         /// X轴长度
         /// </summary>
-        double xAxiesLen
+        double xAxisLen
         {
             get
             {
@@ -82,7 +82,7 @@ namespace TaltaRix.Chart
             {
                 // Width of one date slot. For example, Width 600 and 10 dates gives (600 - 30) /
                 // 10 = 57.
-                return xAxiesLen / Times.Count;
+                return xAxisLen / Times.Count;
             }
         }
 
@@ -115,8 +115,7 @@ namespace TaltaRix.Chart
 
             linear = new LinearGradientBrush(new Rectangle(0, 0, 3, this.Height * 2),
                 Color.FromArgb(255, 255, 128), Color.FromArgb(119, 154, 219), 90);
-            var c = Color.FromArgb(30, 30, 30);
-            penXu = new Pen(c);
+            penXu = new Pen(Color.FromArgb(30, 30, 30));
             // The dash pattern is 2 px drawn, then 2 px skipped.
             penXu.DashStyle = DashStyle.Custom;
             penXu.DashPattern = new float[] { 2, 2 };
@@ -220,7 +219,7 @@ namespace TaltaRix.Chart
             Font font_title = new Font("微软雅黑", 18), font_left = new Font("微软雅黑", 11);
 
             // Top of the legend row, which is 10 with yOffset 60.
-            int height1 = yOffset - 50;
+            int legendTop = yOffset - 50;
 
             if (data != null)
             {
@@ -248,7 +247,7 @@ namespace TaltaRix.Chart
                 }
 
                 //y轴的最小值和最大值
-                double l = AxisYvalues[0], w = AxisYvalues[AxisYvalues.Count - 1];
+                double yMin = AxisYvalues[0], yMax = AxisYvalues[AxisYvalues.Count - 1];
 
                 if (ChartType == 1)
                 {
@@ -282,10 +281,10 @@ namespace TaltaRix.Chart
                         for (int j = 0; j < Times.Count; j++)
                         {
                             int x = Convert.ToInt32(xPerLen * j + xStart);
-                            // Scales the value onto the plot. For example, l = 0, w = 100 and
+                            // Scales the value onto the plot. For example, yMin = 0, yMax = 100 and
                             // count 50 with a plot height of 195 puts the point 97.5 px above the
                             // baseline.
-                            int y = Convert.ToInt32(y1 - (data[i * Times.Count + j].count - l) / (w - l) * yLength);//点的纵坐标
+                            int y = Convert.ToInt32(y1 - (data[i * Times.Count + j].count - yMin) / (yMax - yMin) * yLength);//点的纵坐标
                             pList.Add(new Point(x, y));
 
                         }
@@ -299,9 +298,9 @@ namespace TaltaRix.Chart
                         }
 
                         //右下角图例
-                        int x2 = Convert.ToInt32(Width - (ChartColors.Count - i) * TuliWdith);
-                        g.FillRectangle(brush, new Rectangle(x2, height1 + 8, 20, 5));
-                        g.DrawString(TuliTexts[i], font_left, Brushes.White, new Point(x2 + 25, height1));
+                        int x2 = Width - (ChartColors.Count - i) * TuliWdith;
+                        g.FillRectangle(brush, new Rectangle(x2, legendTop + 8, 20, 5));
+                        g.DrawString(TuliTexts[i], font_left, Brushes.White, new Point(x2 + 25, legendTop));
                         pen2.Dispose();
                         brush.Dispose();
                     }
@@ -321,8 +320,8 @@ namespace TaltaRix.Chart
                         }
                     }
 
-                    l = AxisYvalues[0];
-                    w = AxisYvalues[AxisYvalues.Count - 1];
+                    yMin = AxisYvalues[0];
+                    yMax = AxisYvalues[AxisYvalues.Count - 1];
 
                     for (int j = 0; j < Times.Count; j++)
                     {
@@ -337,7 +336,7 @@ namespace TaltaRix.Chart
                     }
 
                     int x2 = this.Width - TuliWdith;
-                    g.DrawString(TuliTexts[0], font_left, Brushes.White, new Point(x2 + 25, height1));
+                    g.DrawString(TuliTexts[0], font_left, Brushes.White, new Point(x2 + 25, legendTop));
                 }
 
                 g.DrawLine(pen, new Point(xOffset, Convert.ToInt32(y1 - yLength)), new Point(xOffset, y1));
@@ -358,7 +357,7 @@ namespace TaltaRix.Chart
                             Brush nbrush = new SolidBrush(Color.FromArgb(111, ChartColors[i].R, ChartColors[i].G, ChartColors[i].B));
 
                             double yv = data[i * Times.Count + dateIndex].count;
-                            int y = Convert.ToInt32(y1 - (yv - l) / (w - l) * yLength);
+                            int y = Convert.ToInt32(y1 - (yv - yMin) / (yMax - yMin) * yLength);
                             int x = dateX;
 
                             Brush cbrush = new SolidBrush(ChartColors[i]);
