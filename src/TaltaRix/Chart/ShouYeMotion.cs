@@ -12,7 +12,7 @@ namespace TaltaRix.Chart
         /// <summary>
         /// top runs from -300 to 0 and holds how far the charts are shifted up.
         /// </summary>
-        int scrollale = 300, top = 0;
+        int scrollRange = 300, top = 0;
         public ShouYeChart chart_qx_zh;
         public ShouYeChart chart_qx_zuo_zd;
         public ShouYeChart chart_qx_5p;
@@ -37,7 +37,7 @@ namespace TaltaRix.Chart
             g.FillRectangle(bScrollBlack, new Rectangle(Width - 7, 0, 7, Height));
             // Thumb position scales -top across the free track. For example, Height 549 gives a
             // thumb of 366 and a track of 183, so top -150 sits at 91.5.
-            g.FillRectangle(bScrollWhite, (float)(Width - 7), (float)(-top) / scrollale * (Height - barHeight), 7f, (float)barHeight);
+            g.FillRectangle(bScrollWhite, Width - 7, (float)(-top) / scrollRange * (Height - barHeight), 7f, barHeight);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -57,10 +57,10 @@ namespace TaltaRix.Chart
 
             // The step is clipped so children move by exactly the change in top. For example, top
             // -280 scrolling down moves them by only 20.
-            if (top < -300)
+            if (top < -scrollRange)
             {
-                value += -300 - top;
-                top = -300;
+                value += -scrollRange - top;
+                top = -scrollRange;
             }
             else if (top > 0)
             {
