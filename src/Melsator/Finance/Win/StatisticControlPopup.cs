@@ -98,17 +98,17 @@ namespace Melsator.Finance.Win
         /// One entry per row, each split on '='. Row 0 is the title, and only element 0 of each
         /// entry is measured or drawn.
         /// </summary>
-        string[][] sss;
+        string[][] rows;
         public void PaintTo(Graphics g, Rectangle Rect, bool ShowTitle)
         {
             // Only the exact string "BlackWhite" picks the dark set; null or any other skin name
             // gets the light set.
             Brush tempBackBrush = skin == "BlackWhite" ? backBrush : backBrush2;
             Brush tempFontBrush = skin == "BlackWhite" ? fontBrush : fontBrush2;
-            Pen tempFramPen = skin == "BlackWhite" ? framePen : framePen2;
-            Pen tempFramPen1 = new Pen(Color.FromArgb(64, 65, 66));
-            Pen tempFramPen2 = new Pen(Color.FromArgb(244, 244, 244));
-            Pen tempFramePen0 = skin == "BlackWhite" ? tempFramPen1 : tempFramPen2;
+            Pen outerPen = skin == "BlackWhite" ? framePen : framePen2;
+            Pen innerPenDark = new Pen(Color.FromArgb(64, 65, 66));
+            Pen innerPenLight = new Pen(Color.FromArgb(244, 244, 244));
+            Pen innerPen = skin == "BlackWhite" ? innerPenDark : innerPenLight;
 
             if (Data == null || Data == "")
             {
@@ -119,10 +119,10 @@ namespace Melsator.Finance.Win
                 // DrawRectangle covers Width+1 by Height+1 pixels, hence the -1 and -3. The fill
                 // is inset by 2 so both frame lines stay visible.
                 g.FillRectangle(tempBackBrush, Left + 2, Top + 2, Rect.Width - 4, Rect.Height - 4);
-                g.DrawRectangle(tempFramPen, Left, Top, Rect.Width - 1, Rect.Height - 1);
-                g.DrawRectangle(tempFramePen0, Left + 1, Top + 1, Rect.Width - 3, Rect.Height - 3);
+                g.DrawRectangle(outerPen, Left, Top, Rect.Width - 1, Rect.Height - 1);
+                g.DrawRectangle(innerPen, Left + 1, Top + 1, Rect.Width - 3, Rect.Height - 3);
                 int maxY = 0;
-                for (int i = 0; i < sss.Length; i++)
+                for (int i = 0; i < rows.Length; i++)
                 {
                     for (int j = 0; j < 1; j++)
                     {
@@ -140,16 +140,16 @@ namespace Melsator.Finance.Win
                         // centres their text on RectDraw.Y rather than within the row.
                         if (i == 0)
                         {
-                            g.DrawString(sss[i][j], Font, tempFontBrush, new Rectangle(RectDraw.X + 10, RectDraw.Y, RectDraw.Width - 10, RectDraw.Height), f);
+                            g.DrawString(rows[i][j], Font, tempFontBrush, new Rectangle(RectDraw.X + 10, RectDraw.Y, RectDraw.Width - 10, RectDraw.Height), f);
                         }
                         else
-                            g.DrawString(sss[i][j], Font, tempFontBrush, RectDraw.X + 10, RectDraw.Y, f);
+                            g.DrawString(rows[i][j], Font, tempFontBrush, RectDraw.X + 10, RectDraw.Y, f);
                         f.Dispose();
                     }
                 }
             }
-            tempFramPen1.Dispose();
-            tempFramPen2.Dispose();
+            innerPenDark.Dispose();
+            innerPenLight.Dispose();
         }
 
         public void RefreshData(Graphics g, string s, string skin)
@@ -166,11 +166,11 @@ namespace Melsator.Finance.Win
                 {
                     s = s.Substring(0, s.Length - 1);
                 }
-                string[] xx = s.Split(';');
-                sss = new string[xx.Length][];
-                for (int i = 0; i < xx.Length; i++)
+                string[] rowTexts = s.Split(';');
+                rows = new string[rowTexts.Length][];
+                for (int i = 0; i < rowTexts.Length; i++)
                 {
-                    sss[i] = xx[i].Split('=');
+                    rows[i] = rowTexts[i].Split('=');
                 }
                 // Only the first Graphics passed in is kept, and all later measuring uses it even
                 // when painting elsewhere.
@@ -188,9 +188,9 @@ namespace Melsator.Finance.Win
                     ColumnWidth[1] = int.MinValue;
                     for (int j = 0; j < 1; j++)
                     {
-                        for (int i = 0; i < xx.Length; i++)
+                        for (int i = 0; i < rowTexts.Length; i++)
                         {
-                            SizeF size = CurrentG.MeasureString(sss[i][j], Font);
+                            SizeF size = CurrentG.MeasureString(rows[i][j], Font);
                             ColumnWidth[j] = Math.Max(ColumnWidth[j], (int)size.Width);
                         }
                     }
@@ -206,12 +206,12 @@ namespace Melsator.Finance.Win
                 {
                     // Every row uses the height measured for the first label, wrapped at 1000
                     // pixels.
-                    RowHeight = (int)(CurrentG.MeasureString(sss[0][0], Font,1000).Height);
+                    RowHeight = (int)(CurrentG.MeasureString(rows[0][0], Font,1000).Height);
                     if (EnableMove)
                     {
                         // Example: 3 rows, RowHeight 20, RowSpace 0, TitleHeight 18 gives
                         // 3*20+18+0+2 = 80.
-                        this.Height = xx.Length * (RowHeight + RowSpace) + TitleHeight + RowSpace + 2;
+                        this.Height = rowTexts.Length * (RowHeight + RowSpace) + TitleHeight + RowSpace + 2;
                     }
                 }
                 #endregion
